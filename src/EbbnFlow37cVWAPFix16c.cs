@@ -47,12 +47,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 		private bool	InThreeBarDowntrend;	
 		private int		STEPSThreeBarDOWNTREND;
 		
-		public bool		Trade1ON {get; set;}	
-		public bool		StartInDivertedMode{get; set;}
-		private bool	Trade2ON {get; set;}
 		
-		public int		TakeTradeDistFromFurthestBarClose {get;set;}
-		private int		Take2NDTradeDistFromHighestBarClose {get;set;}	
 
 		private Order	Long1ordervar;
 		private Order	Long2ordervar;
@@ -63,40 +58,13 @@ namespace NinjaTrader.NinjaScript.Strategies
 		private int		Set1stPendingShortOrderCount;
 		private int		Set2ndPendingShortOrderCount;	
 		
-		public int		Trade1TARGET {get; set;}
-		public int		Trade1STOP {get; set;}
-		public int		Trade1BREAKEVEN {get; set;}
-		private int		Trade2TARGET {get; set;}
-		private int		Trade2STOP {get; set;}
-		private string	OutputID {get; set;}
-		public bool		UseMITOrders {get; set;}
 
-		public int 		ThreeBarIndicatorBarSizeMinutes {get; set;}
-		public bool		InThreeBarUptrendToStart {get; set;}
-		public bool		LongsOnlyIgnoreThreeBarTrend {get; set;}
-		public bool		ShortsOnlyIgnoreThreeBarTrend {get; set;}
-		public bool		LongsOnlyWHENINThreeBarTrend {get; set;}
-		public bool		ShortsOnlyWHENINThreeBarTrend {get; set;}	
-		public bool		LongsOnlyWHENINThreeBarDOWNTrend {get; set;}
-		public bool		ShortsOnlyWHENINThreeBarUPTrend {get; set;}
 		
-		public bool		ResetEachHalfHour {get; set;}
-		private bool	Set6EHalfHourReset {get; set;}		
-		private bool	Set6ETimeRestrictions {get; set;}
-		public bool     Use6EHalfHourDivert {get; set;}
-		public bool     UseYMHalfHourDivert {get; set;}
-		public bool     UseNQHalfHourDivert {get; set;}
-		public bool     UseNQ16ConservativeHalfHourDivert {get; set;}	
-		public bool     UseNQ16t16sHalfHourDivert {get; set;}	
-		public bool     UseRBConservativeHalfHourDivert {get; set;}	
-		public bool     UseRBAggressiveHalfHourDivert {get; set;}	
-		public bool     UseRB1xAdvance3xFreezeHalfHourDivert {get; set;}	
 		private double	Long1EntryLocationForSettingStop;
 		private int		BarTrailTrade1StopCount;
 		private double	LONG1BarTrailStopLocation; 
 	    private double	Short1EntryLocationForSettingStop;	
 		private double	SHORT1BarTrailStopLocation;		
-		public bool		ADDAdvancedBarStop {get; set;}		
 		private int		EnsureTrailingResetWhenFlat;
 		
 		private double	Long2EntryLocationForSettingStop;
@@ -104,10 +72,6 @@ namespace NinjaTrader.NinjaScript.Strategies
 		private double	LONG2BarTrailStopLocation; 
 	    private double	Short2EntryLocationForSettingStop;	
 		private double	SHORT2BarTrailStopLocation;	
-		public bool     ExitAt1230PM {get; set;}
-		public bool     ExitAt1300PM {get; set;}
-		public bool     ExitAt235PM {get; set;}
-		public bool     ExitAt455PMFriday {get; set;}
 
 		private bool	SixETimeRestrict;
 		
@@ -134,31 +98,22 @@ namespace NinjaTrader.NinjaScript.Strategies
 		private bool	PendingDivertedLong1Order;
 		private bool	PendingDivertedShort1Order;
 
-		public bool     StopOnThreeBarTrendChangeOnly {get; set;}		
 		private bool    StopOnThreeBarTrendChangeTrigger;
-		private bool	AlertOnThreeBarTrendChange {get; set;}
 		private bool	AlertOnThreeBarTrendChangeUpTrigger;
 		private bool	AlertOnThreeBarTrendChangeDownTrigger;
 		
 		private int CB;
 		private int DivertedEntryBar;
 		
-		private bool	IncompleteAddVolumeFilter {get; set;}
 		private double	TriggerBarVolume;
 		private double	AfterTriggerToEntryVolume;
 		private int		VFTB;	
 		private double  BarInProgressAfterTriggerToEntryVolume;				
 		private double	CloseOf240BarWhenExceeds3xSMAVolume;
 		private bool	RestrictTrades240BarExceeds3xSMAVolume;
-		private double  RestrictAdvanceIfLESSXtimesVOLSMA {get; set;}
-		public double   RestrictAdvanceIfXtimesVOLSMA {get; set;}
-		private bool	LimitTimeCloseToAgainstTrendWhenLocked {get; set;}	
 		
-		public double	FreezeAdvanceIfXtimesVOLSMA {get; set;}
 		private bool    FreezeAdvanceXtimesVOLSMA;
 		private double  FreezeLocationXtimesVOLSMA;
-		private int		ATRFreezeAdvanceIfXBars {get; set;}
-		private double	ATRFreezePercentage {get; set;}
 		private int		ATRFB;	
 		private int		ATR2FB;		
 		private double	ATRFreezeRangeCenter;
@@ -166,7 +121,6 @@ namespace NinjaTrader.NinjaScript.Strategies
 		private double	ATRFreezeAdvanceIfXBarsPriorDayMultiplier;
 		private double	ATRFreezePercentagePriorDayMultiplier;
 
-		private bool	AddPriorDayBarTweeks {get; set;}
 		private int		PDBT;
 		private int		PDBTN;
 		private int		PriorDayBarTweeksRating;
@@ -174,7 +128,6 @@ namespace NinjaTrader.NinjaScript.Strategies
 		private double  ATRUPMOVEReleaseRetrace;
 		private double  ATRDOWNMOVEReleaseRetrace;		
 		
-		private bool	YMATRBadHalfHoursOnly {get; set;}
 		private bool	YMATRBadHalfHoursRestrict;		
 
 		private bool	BreakEvenActivate;		
@@ -192,13 +145,6 @@ namespace NinjaTrader.NinjaScript.Strategies
 		private int		Retrace14CB;
 		private int		Retrace11bCB;	
 		private int		Retrace14bCB;		
-		private int		MaxDistFromVWAPforSetup {get; set;}	
-		private int		FreezeCancelifRangeExceeds {get; set;}	
-		private bool	SeparateFreezeCancelAboveBelowVWAP {get; set;}
-		public int		VWAPInteractionTicks {get;set;}
-		public double	ThreeBarRetraceDisallowAndStop {get;set;}
-		public double	AfterRetraceAllowIfTicksBeyondVWAP {get;set;}
-		private bool	TESTINGONLYTurnOnLongOnStop {get;set;}
 		
 		private bool    OnlyAllowTradesBehindVWAPAllow;
 		private bool    OnlyAllowTradesBehindRetraceAllow;
@@ -207,8 +153,6 @@ namespace NinjaTrader.NinjaScript.Strategies
 
 		private double  CurrentBarCloseRetraceTarget;
 		private bool    EnableShortTargetMoveRETRACE;
-		public bool		RequireBarResetonStoporBarTrail {get; set;}
-		public bool		NoMinSinceExitBars {get; set;}		
 		private bool	CloseBarRetraceActivate;
 		
 		private bool	StartInDivertedModeHasTriggered;
@@ -732,6 +676,42 @@ namespace NinjaTrader.NinjaScript.Strategies
 			
 			panelActive 					= true;
 		}	
+
+		public void RemoveWPFControls()
+		{
+			// Undoes InsertWPFControls: the added rows and button grids come out of Chart Trader.
+			if (!panelActive) 
+				return;
+			
+			chartTraderButtonsGrid.Children.Remove(upperButtonsGrid);
+			chartTraderButtonsGrid.RowDefinitions.Remove(addedRow1);
+		
+			chartTraderGrid.Children.Remove(lowerButtonsGrid);
+			chartTraderGrid.RowDefinitions.Remove(addedRow2);
+			
+			panelActive 					= false;
+		}
+
+		private bool TabSelected()
+		{
+			// The selected tab is this strategy's when its ChartTab shows this strategy's ChartControl.
+			TabItem selectedTab 			= chartWindow.MainTabControl.SelectedItem as TabItem;
+			return selectedTab != null && selectedTab.Content is ChartTab && (selectedTab.Content as ChartTab).ChartControl == ChartControl;
+		}
+
+		private void TabChangedHandler(object sender, SelectionChangedEventArgs e)
+		{
+			// The newly selected tab comes first in AddedItems; the panel follows it in and out.
+			if (e.AddedItems.Count <= 0)
+				return;
+			
+			tabItem 						= e.AddedItems[0] as TabItem;
+			chartTab 						= tabItem.Content as ChartTab;
+			if (TabSelected())
+				InsertWPFControls();
+			else
+				RemoveWPFControls();
+		}
 
 	}	
 }

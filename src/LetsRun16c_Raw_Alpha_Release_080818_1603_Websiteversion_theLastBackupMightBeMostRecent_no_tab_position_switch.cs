@@ -1,6 +1,7 @@
 #region Using declarations
 using System;
 using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 using System.Windows.Controls;
 using System.Windows;
@@ -183,6 +184,122 @@ namespace NinjaTrader.NinjaScript.Strategies
 		public bool Button12SuspendTrading;
 		public bool Button3ResetLow;
 		public bool Button4ResetHigh;
+		
+		[Display(Name = "LowHighTriggerDistance", Description = "LowHighTriggerDistance", Order = 10, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public int LowHighTriggerDistance { get; set; }
+		
+		[Display(Name = "InvalidateFromLowHighResetTicks", Description = "InvalidateFromLowHighResetTicks", Order = 20, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public int InvalidateFromLowHighResetTicks { get; set; }
+		
+		[Display(Name = "MinBarsSinceExitExecution", Description = "MinBarsSinceExitExecution", Order = 30, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public int MinBarsSinceExitExecution { get; set; }
+		
+		[Display(Name = "Trade1Target", Description = "Trade1Target", Order = 40, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		[Range(1, int.MaxValue)]
+		public int Trade1Target { get; set; }
+		
+		[Display(Name = "Trade1Stop", Description = "Trade1Stop", Order = 50, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		[Range(1, int.MaxValue)]
+		public int Trade1Stop { get; set; }
+		
+		[Display(Name = "Trade1BREAKEVEN", Description = "Trade1BREAKEVEN", Order = 60, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		[Range(0, int.MaxValue)]
+		public int Trade1BREAKEVEN { get; set; }
+		
+		[Display(Name = "OutputID", Description = "OutputID", Order = 70, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public string OutputID { get; set; }
+		
+		[Display(Name = "InThreeBarUptrendToStart", Description = "InThreeBarUptrendToStart", Order = 80, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool InThreeBarUptrendToStart { get; set; }
+		
+		[Display(Name = "SecondInThreeBarUptrendToStart", Description = "SecondInThreeBarUptrendToStart", Order = 90, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool SecondInThreeBarUptrendToStart { get; set; }
+		
+		[Display(Name = "ADDAdvancedBarStop", Description = "ADDAdvancedBarStop", Order = 100, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool ADDAdvancedBarStop { get; set; }
+		
+		[Display(Name = "ThreeBarIndicatorBarSizeMinutes", Description = "ThreeBarIndicatorBarSizeMinutes", Order = 110, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		[Range(1, int.MaxValue)]
+		public int ThreeBarIndicatorBarSizeMinutes { get; set; }
+		
+		[Display(Name = "SecondThreeBarIndicatorBarSizeMinutes", Description = "SecondThreeBarIndicatorBarSizeMinutes", Order = 120, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public int SecondThreeBarIndicatorBarSizeMinutes { get; set; }
+		
+		[Display(Name = "LongsOnlyIgnoreThreeBarTrend", Description = "LongsOnlyIgnoreThreeBarTrend", Order = 130, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool LongsOnlyIgnoreThreeBarTrend { get; set; }
+		
+		[Display(Name = "ShortsOnlyIgnoreThreeBarTrend", Description = "ShortsOnlyIgnoreThreeBarTrend", Order = 140, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool ShortsOnlyIgnoreThreeBarTrend { get; set; }
+		
+		[Display(Name = "LongOrShortDisregardTrend", Description = "LongOrShortDisregardTrend", Order = 150, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool LongOrShortDisregardTrend { get; set; }
+		
+		[Display(Name = "LongsOnlyWHENINThreeBarTrend", Description = "LongsOnlyWHENINThreeBarTrend", Order = 160, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool LongsOnlyWHENINThreeBarTrend { get; set; }
+		
+		[Display(Name = "LongsOnlyWHENINThreeBarDOWNTrend", Description = "LongsOnlyWHENINThreeBarDOWNTrend", Order = 170, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool LongsOnlyWHENINThreeBarDOWNTrend { get; set; }
+		
+		[Display(Name = "ShortsOnlyWHENINThreeBarTrend", Description = "ShortsOnlyWHENINThreeBarTrend", Order = 180, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool ShortsOnlyWHENINThreeBarTrend { get; set; }
+		
+		[Display(Name = "ShortsOnlyWHENINThreeBarUPTrend", Description = "ShortsOnlyWHENINThreeBarUPTrend", Order = 190, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool ShortsOnlyWHENINThreeBarUPTrend { get; set; }
+		
+		[Display(Name = "RequireFirstAndSecondTrendMatch", Description = "RequireFirstAndSecondTrendMatch", Order = 200, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool RequireFirstAndSecondTrendMatch { get; set; }
+		
+		[Display(Name = "SecondThreeBarMUSTBEINSIDEThreeBar", Description = "SecondThreeBarMUSTBEINSIDEThreeBar", Order = 210, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool SecondThreeBarMUSTBEINSIDEThreeBar { get; set; }
+		
+		[Display(Name = "StopOnThreeBarTrendChanges", Description = "StopOnThreeBarTrendChanges", Order = 220, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool StopOnThreeBarTrendChanges { get; set; }
+		
+		[Display(Name = "StopAfterNumberOfDays", Description = "StopAfterNumberOfDays", Order = 230, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public int StopAfterNumberOfDays { get; set; }
+		
+		[Display(Name = "StopOnInvalidation", Description = "StopOnInvalidation", Order = 240, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool StopOnInvalidation { get; set; }
+		
+		[Display(Name = "TurnAlertsOn", Description = "TurnAlertsOn", Order = 250, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool TurnAlertsOn { get; set; }
+		
+		[Display(Name = "NoLongUnlessAboveNumberOverCurrDayLow", Description = "NoLongUnlessAboveNumberOverCurrDayLow", Order = 260, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public int NoLongUnlessAboveNumberOverCurrDayLow { get; set; }
+		
+		[Display(Name = "NoLongUnlessBelowNumberUnderPrevDayHigh", Description = "NoLongUnlessBelowNumberUnderPrevDayHigh", Order = 270, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool NoLongUnlessBelowNumberUnderPrevDayHigh { get; set; }
+		
+		[Display(Name = "TradeOPPOSITEOfWhatsPrescribed", Description = "TradeOPPOSITEOfWhatsPrescribed", Order = 280, GroupName = "Parameters")]
+		[NinjaScriptProperty]
+		public bool TradeOPPOSITEOfWhatsPrescribed { get; set; }
 		
 		public LetsRun16c()
         {
@@ -563,6 +680,43 @@ namespace NinjaTrader.NinjaScript.Strategies
 			Grid.SetRow(lowerButtonsGrid, chartTraderGrid.RowDefinitions.Count - 1);
 			chartTraderGrid.Children.Add(lowerButtonsGrid);
 			panelActive = true;
+			
+		}
+		
+		public void RemoveWPFControls()
+		{
+			// Undoes InsertWPFControls: the added rows and button grids come out of Chart Trader.
+			if (!panelActive)
+				return;
+	
+			chartTraderButtonsGrid.Children.Remove(upperButtonsGrid);
+			chartTraderButtonsGrid.RowDefinitions.Remove(addedRow1);
+			
+			chartTraderGrid.Children.Remove(lowerButtonsGrid);
+			chartTraderGrid.RowDefinitions.Remove(addedRow2);
+			panelActive = false;
+			
+		}
+		
+		private bool TabSelected()
+		{
+			// The selected tab is this strategy's when its ChartTab shows this strategy's ChartControl.
+			TabItem selectedTab = chartWindow.MainTabControl.SelectedItem as TabItem;
+			return selectedTab != null && selectedTab.Content is ChartTab && (selectedTab.Content as ChartTab).ChartControl == ChartControl;
+		}
+		
+		private void TabChangedHandler(object sender, SelectionChangedEventArgs e)
+		{
+			// The newly selected tab comes first in AddedItems; the panel follows it in and out.
+			if (e.AddedItems.Count <= 0)
+				return;
+	
+			tabItem = e.AddedItems[0] as TabItem;
+			chartTab = tabItem.Content as ChartTab;
+			if (TabSelected())
+				InsertWPFControls();
+			else
+				RemoveWPFControls();
 			
 		}
 		
