@@ -41,14 +41,13 @@ namespace NinjaTrader.Cbi
 
 	public class Order
 	{
-		internal Order(string name, OrderAction orderAction, OrderType orderType, int quantity, double price, string fromEntrySignal, bool isEntry, int barPlaced)
+		internal Order(string name, OrderAction orderAction, OrderType orderType, int quantity, double price, bool isEntry, int barPlaced)
 		{
 			Name = name;
 			OrderAction = orderAction;
 			OrderType = orderType;
 			Quantity = quantity;
 			Price = price;
-			FromEntrySignal = fromEntrySignal;
 			IsEntry = isEntry;
 			BarPlaced = barPlaced;
 		}
@@ -59,7 +58,6 @@ namespace NinjaTrader.Cbi
 		public int Quantity { get; }
 		// The limit or stop price; 0 for a market order.
 		public double Price { get; internal set; }
-		public string FromEntrySignal { get; }
 		public OrderState OrderState { get; internal set; }
 		// When the order was filled or cancelled.
 		public DateTime Time { get; internal set; }
@@ -68,11 +66,6 @@ namespace NinjaTrader.Cbi
 		internal int BarPlaced { get; set; }
 		// The primary bar from which the order can fill.
 		internal int ActiveFrom { get; set; }
-
-		public override string ToString()
-		{
-			return Name + " " + OrderAction + " " + OrderType + (OrderType == OrderType.Market ? "" : " " + Price.ToString(CultureInfo.InvariantCulture)) + " " + OrderState;
-		}
 	}
 
 	public class Execution

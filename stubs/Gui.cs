@@ -79,13 +79,16 @@ namespace NinjaTrader.Gui.Chart
 	// child is the grid of its own buttons.
 	public class Chart : Window
 	{
+		// The application's resources that the strategies' buttons use.
+		static Chart()
+		{
+			Application application = Application.Current ?? new Application();
+			application.Resources["MarginBase"] = 4.0;
+			application.Resources["BasicEntryButton"] = new Style();
+		}
+
 		public Chart(ChartControl chartControl)
 		{
-			if (Application.Current == null)
-				new Application();
-			Application.Current.Resources["MarginBase"] = 4.0;
-			Application.Current.Resources["BasicEntryButton"] = new Style();
-
 			MainTabControl = new TabControl();
 			MainTabControl.Items.Add(new TabItem { Content = new ChartTab(chartControl) });
 			MainTabControl.Items.Add(new TabItem { Content = new ChartTab(new ChartControl()) });

@@ -59,10 +59,10 @@ namespace NinjaTrader.NinjaScript
 			List<Entry> opposite = entries.Where(entry => entry.IsLong != isLong).ToList();
 			if (opposite.Count > 0 && !opposite.Any(entry => entry.Exits.Any(order => order.Name == "Close position" && order.OrderState == OrderState.Working)))
 			{
-				Order close = Place("Close position", action, OrderType.Market, opposite.Sum(entry => entry.Quantity), 0, null, false);
+				Order close = Place("Close position", action, OrderType.Market, opposite.Sum(entry => entry.Quantity), 0, false);
 				opposite.ForEach(entry => entry.Exits.Add(close));
 			}
-			return Place(signal, action, type, quantity, price, signal, true);
+			return Place(signal, action, type, quantity, price, true);
 		}
 
 		// A market exit of the entry with that signal.
@@ -71,7 +71,7 @@ namespace NinjaTrader.NinjaScript
 			Entry entry = entries.FirstOrDefault(held => held.IsLong == isLong && held.Signal == signal);
 			if (entry == null || entry.Exits.Any(order => order.OrderType == OrderType.Market && order.OrderState == OrderState.Working))
 				return null;
-			Order exit = Place(isLong ? "Sell" : "Buy to cover", isLong ? OrderAction.Sell : OrderAction.Buy, OrderType.Market, entry.Quantity, 0, signal, false);
+			Order exit = Place(isLong ? "Sell" : "Buy to cover", isLong ? OrderAction.Sell : OrderAction.Buy, OrderType.Market, entry.Quantity, 0, false);
 			entry.Exits.Add(exit);
 			return exit;
 		}
@@ -93,9 +93,9 @@ namespace NinjaTrader.NinjaScript
 			return strategy.CurrentBars[series] - named[named.Count - 1 - executionsAgo].Bars[series];
 		}
 
-		Order Place(string name, OrderAction action, OrderType type, int quantity, double price, string fromEntrySignal, bool isEntry)
+		Order Place(string name, OrderAction action, OrderType type, int quantity, double price, bool isEntry)
 		{
-			Order order = new Order(name, action, type, quantity, price, fromEntrySignal, isEntry, PrimaryBar) { ActiveFrom = PrimaryBar + 1 };
+			Order order = new Order(name, action, type, quantity, price, isEntry, PrimaryBar) { ActiveFrom = PrimaryBar + 1 };
 			Orders.Add(order);
 			return order;
 		}
@@ -152,9 +152,9 @@ namespace NinjaTrader.NinjaScript
 				double side = entry.IsLong ? 1 : -1;
 				OrderAction exitAction = entry.IsLong ? OrderAction.Sell : OrderAction.Buy;
 				if (strategy.StopLossTicks.TryGetValue(entry.Signal, out double stopTicks))
-					entry.Exits.Add(Place("Stop loss", exitAction, OrderType.StopMarket, entry.Quantity, price - side * stopTicks * strategy.TickSize, entry.Signal, false));
+					entry.Exits.Add(Place("Stop loss", exitAction, OrderType.StopMarket, entry.Quantity, price - side * stopTicks * strategy.TickSize, false));
 				if (strategy.ProfitTargetTicks.TryGetValue(entry.Signal, out double targetTicks))
-					entry.Exits.Add(Place("Profit target", exitAction, OrderType.Limit, entry.Quantity, price + side * targetTicks * strategy.TickSize, entry.Signal, false));
+					entry.Exits.Add(Place("Profit target", exitAction, OrderType.Limit, entry.Quantity, price + side * targetTicks * strategy.TickSize, false));
 				entries.Add(entry);
 			}
 			else

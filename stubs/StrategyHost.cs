@@ -23,7 +23,6 @@ namespace NinjaTrader.NinjaScript
 		readonly List<(DateTime Time, Action Action)> scheduled = new List<(DateTime Time, Action Action)>();
 		readonly Dictionary<string, DateTime> alertTimes = new Dictionary<string, DateTime>();
 		List<Bar>[] bars;
-		bool started;
 		DateTime now;
 
 		// Creates the strategy's defaults. A chart shows it with Chart Trader; without one it
@@ -86,8 +85,7 @@ namespace NinjaTrader.NinjaScript
 		// The licence gate, Configure, the series, DataLoaded and Historical.
 		public bool Start()
 		{
-			started = true;
-			if (Error != null)
+			if (strategy.State != State.SetDefaults)
 				return false;
 			strategy.Instrument = instrument;
 			if (strategy.LicenseCheck != null && !strategy.LicenseCheck()
@@ -122,7 +120,9 @@ namespace NinjaTrader.NinjaScript
 		// Starts the strategy where Start has not, feeds it every bar and ends it.
 		public bool Run()
 		{
-			if (!started && !Start())
+			if (strategy.State == State.SetDefaults)
+				Start();
+			if (strategy.State != State.Historical)
 				return false;
 			Tick realtimeTick = RealtimeFrom == null ? null : ticks.FirstOrDefault(tick => tick.Time >= RealtimeFrom);
 			var closes = bars.SelectMany((series, index) => series.Select((bar, number) => (Bar: bar, Series: index, Number: number)))

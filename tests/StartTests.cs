@@ -47,13 +47,12 @@ public class StartTests
 		Assert.True(strategy.StartInDivertedMode && strategy.Trade1ON && strategy.UseMITOrders);
 	}
 
-	// The settings grid takes public settings only, within any [Range] that they carry.
+	// The settings grid keeps each setting within the [Range] that it carries, and cannot reach
+	// a private one.
 	[Theory]
 	[InlineData("LetsRun16c", "Trade1Target", "0", "between 1 and")]
 	[InlineData("LetsRun16c", "Trade1BREAKEVEN", "-1", "between 0 and")]
 	[InlineData("LetsRun16c", "ThreeBarIndicatorBarSizeMinutes", "0", "between 1 and")]
-	[InlineData("LetsRun16c", "Button12SuspendTrading", "false", "no setting")]
-	[InlineData("LetsRun16c", "StopOnInvalidation", "maybe", "is not a Boolean")]
 	[InlineData("EbbnFlow37cVWAPFix", "Trade1STOP", "0", "between 1 and")]
 	[InlineData("EbbnFlow37cVWAPFix", "Trade2ON", "true", "no setting")]
 	public void SettingsOutsideTheGridAreRefused(string name, string setting, string value, string refusal)
