@@ -12,8 +12,6 @@ using Xunit;
 // The strategies' buttons in Chart Trader, on the host's chart window.
 public class ChartTraderTests
 {
-	static readonly double[] Rise = Enumerable.Repeat(100.0, 25).Concat(Market.Steps(100.5, 0.5, 20)).ToArray();
-
 	static ChartTrader ChartTraderOf(StrategyHost host)
 	{
 		return (ChartTrader) host.Chart.FindFirst("ChartWindowChartTraderControl");
@@ -22,13 +20,13 @@ public class ChartTraderTests
 	static StrategyHost EbbnFlow(out EbbnFlow37cVWAPFix strategy)
 	{
 		strategy = new EbbnFlow37cVWAPFix();
-		return new StrategyHost(strategy, new Instrument(InstrumentType.Forex, 0.0001), new BarsPeriod(BarsPeriodType.Minute, 1), Market.Closes(Market.Steps(1.1, 0.0001, 5)), true);
+		return Market.Host(strategy, Market.Forex());
 	}
 
 	[Fact]
 	public void LetsRunPutsSuspendAndResumeAboveAndTheResetsBelow()
 	{
-		StrategyHost host = Market.LetsRun(out LetsRun16c strategy, Market.Closes(Rise));
+		StrategyHost host = Market.LetsRun(out LetsRun16c strategy, Market.Closes(Market.Rise(20)));
 		Assert.True(host.Start());
 
 		Grid chartTraderGrid = (Grid) ChartTraderOf(host).Content;
@@ -43,7 +41,7 @@ public class ChartTraderTests
 	[Fact]
 	public void ResumeAndSuspendSwitchTradingAndSaySo()
 	{
-		StrategyHost host = Market.LetsRun(out LetsRun16c strategy, Market.Closes(Rise));
+		StrategyHost host = Market.LetsRun(out LetsRun16c strategy, Market.Closes(Market.Rise(20)));
 		string afterResume = null;
 		host.Click("Resume", Market.Bar(30));
 		host.At(Market.Bar(31), () => afterResume = Market.Text(strategy, "infobox"));
@@ -61,7 +59,7 @@ public class ChartTraderTests
 	[Fact]
 	public void TheResetButtonsSetTheSwingPoints()
 	{
-		StrategyHost host = Market.LetsRun(out LetsRun16c strategy, Market.Closes(Rise));
+		StrategyHost host = Market.LetsRun(out LetsRun16c strategy, Market.Closes(Market.Rise(20)));
 		string[] afterReset = null, afterZero = null;
 		string[] texts() => new[] { "infobox2", "LetsRun Fixed text_long", "LetsRun Fixed text_short" }.Select(tag => Market.Text(strategy, tag)).ToArray();
 		host.Click("Reset Low High", Market.Bar(35));
@@ -115,7 +113,7 @@ public class ChartTraderTests
 	public void ThePanelFollowsTheStrategysTabAndLeavesAtTheEnd(Type type)
 	{
 		Strategy strategy = (Strategy) Activator.CreateInstance(type);
-		StrategyHost host = new StrategyHost(strategy, new Instrument(InstrumentType.Forex, 0.0001), new BarsPeriod(BarsPeriodType.Minute, 1), Market.Closes(Market.Steps(1.1, 0.0001, 5)), true);
+		StrategyHost host = Market.Host(strategy, Market.Forex());
 		Assert.True(host.Start());
 		TabControl tabs = host.Chart.MainTabControl;
 		ChartTrader chartTrader = ChartTraderOf(host);

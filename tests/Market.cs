@@ -53,12 +53,30 @@ static class Market
 		return Enumerable.Range(0, count).Select(i => from + i * step);
 	}
 
+	// Flat at 100 for the 25 warm-up bars, then rising half a point a bar for `bars` bars.
+	public static IEnumerable<double> Rise(int bars)
+	{
+		return Enumerable.Repeat(100.0, 25).Concat(Steps(100.5, 0.5, bars));
+	}
+
+	// The strategy on one-minute bars of the ticks, on a forex pair unless said otherwise.
+	public static StrategyHost Host(Strategy strategy, List<Tick> ticks, bool onChart = true, InstrumentType instrumentType = InstrumentType.Forex, double tickSize = 0.0001)
+	{
+		return new StrategyHost(strategy, new Instrument(instrumentType, tickSize), new BarsPeriod(BarsPeriodType.Minute, 1), ticks, onChart);
+	}
+
+	// A few bars of a forex pair.
+	public static List<Tick> Forex()
+	{
+		return Closes(Steps(1.1, 0.0001, 5));
+	}
+
 	// LetsRun16c on a chart, on a future with a 0.25 tick, its trend series cut to one minute
 	// so that 25 bars warm it up, with further settings as Name=Value.
 	public static StrategyHost LetsRun(out LetsRun16c strategy, List<Tick> ticks, params string[] settings)
 	{
 		strategy = new LetsRun16c();
-		StrategyHost host = new StrategyHost(strategy, new Instrument(InstrumentType.Future, 0.25), new BarsPeriod(BarsPeriodType.Minute, 1), ticks, true);
+		StrategyHost host = Host(strategy, ticks, true, InstrumentType.Future, 0.25);
 		foreach (string setting in new[] { "ThreeBarIndicatorBarSizeMinutes=1", "SecondThreeBarIndicatorBarSizeMinutes=1" }.Concat(settings))
 			host.Set(setting.Split('=')[0], setting.Split('=')[1]);
 		return host;

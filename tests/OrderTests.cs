@@ -12,11 +12,6 @@ using Xunit;
 // over the long low on bar 41, at 108.5; the entry fills at the next bar's open, 108.5.
 public class OrderTests
 {
-	static IEnumerable<double> Rise(int bars)
-	{
-		return Enumerable.Repeat(100.0, 25).Concat(Market.Steps(100.5, 0.5, bars));
-	}
-
 	static StrategyHost Resumed(out LetsRun16c strategy, List<Tick> ticks, params string[] settings)
 	{
 		StrategyHost host = Market.LetsRun(out strategy, ticks, settings);
@@ -32,7 +27,7 @@ public class OrderTests
 	[Fact]
 	public void NothingIsEnteredWhileTradingIsSuspended()
 	{
-		StrategyHost host = Market.LetsRun(out LetsRun16c strategy, Market.Closes(Rise(40)));
+		StrategyHost host = Market.LetsRun(out LetsRun16c strategy, Market.Closes(Market.Rise(40)));
 
 		Assert.True(host.Run());
 		Assert.Empty(host.Orders);
@@ -42,7 +37,7 @@ public class OrderTests
 	[Fact]
 	public void ALongEntryLeavesAtItsTargetAndTheNextWaitsMinBarsSinceExitExecution()
 	{
-		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(Rise(40)));
+		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(Market.Rise(40)));
 
 		Assert.True(host.Run());
 		// Target 16 ticks over the fill; the exit on bar 50 holds the next entry off until bar 56.
@@ -65,7 +60,7 @@ public class OrderTests
 	[Fact]
 	public void TradingOppositeSellsAtTheAskWhereALongWouldGo()
 	{
-		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(Rise(20)), "TradeOPPOSITEOfWhatsPrescribed=true");
+		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(Market.Rise(20)), "TradeOPPOSITEOfWhatsPrescribed=true");
 
 		Assert.True(host.Run());
 		Order order = host.Orders[0];
@@ -77,7 +72,7 @@ public class OrderTests
 	[Fact]
 	public void AStopLossAndATargetOnOneBar()
 	{
-		List<Tick> ticks = Market.Closes(Rise(18)).Concat(Market.Bars(new[] { (109.0, 111.0, 106.0, 109.0) }, 43)).ToList();
+		List<Tick> ticks = Market.Closes(Market.Rise(18)).Concat(Market.Bars(new[] { (109.0, 111.0, 106.0, 109.0) }, 43)).ToList();
 		StrategyHost host = Resumed(out LetsRun16c strategy, ticks, "Trade1Stop=8", "Trade1Target=8");
 
 		Assert.True(host.Run());
@@ -88,7 +83,7 @@ public class OrderTests
 	[Fact]
 	public void TheBreakEvenExitAfterTheCloseComesBackToTheEntry()
 	{
-		IEnumerable<double> closes = Rise(24).Concat(Market.Steps(111.5, -0.5, 8));
+		IEnumerable<double> closes = Market.Rise(24).Concat(Market.Steps(111.5, -0.5, 8));
 		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(closes), "Trade1Target=40", "ADDAdvancedBarStop=false");
 
 		Assert.True(host.Run());
@@ -99,7 +94,7 @@ public class OrderTests
 	[Fact]
 	public void TheAdvancedBarStopUnderABullishBarAboveTheEntry()
 	{
-		IEnumerable<double> closes = Rise(20).Concat(new[] { 108.5, 108.5 });
+		IEnumerable<double> closes = Market.Rise(20).Concat(new[] { 108.5, 108.5 });
 		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(closes));
 
 		Assert.True(host.Run());
@@ -111,7 +106,7 @@ public class OrderTests
 	[InlineData(false, "Long1 Buy 108.5 at 09:43")]
 	public void StopOnThreeBarTrendChangesClosesALongWhenTheTrendTurnsDown(bool stop, string executions)
 	{
-		IEnumerable<double> closes = Rise(20).Concat(Market.Steps(109.5, -0.5, 8));
+		IEnumerable<double> closes = Market.Rise(20).Concat(Market.Steps(109.5, -0.5, 8));
 		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(closes), "StopOnThreeBarTrendChanges=" + stop, "Trade1BREAKEVEN=0", "ADDAdvancedBarStop=false");
 
 		Assert.True(host.Run());
@@ -121,7 +116,7 @@ public class OrderTests
 	[Fact]
 	public void StopOnInvalidationClosesALongWhenItsSwingCollapses()
 	{
-		IEnumerable<double> closes = Rise(20).Concat(new[] { 105.5, 105.5 });
+		IEnumerable<double> closes = Market.Rise(20).Concat(new[] { 105.5, 105.5 });
 		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(closes), "StopOnInvalidation=true", "Trade1BREAKEVEN=0", "ADDAdvancedBarStop=false");
 
 		Assert.True(host.Run());
@@ -132,7 +127,7 @@ public class OrderTests
 	[Fact]
 	public void StopAfterNumberOfDaysClosesALongAfterThatManyDaysOfBars()
 	{
-		IEnumerable<double> closes = Rise(17).Concat(Enumerable.Repeat(109.0, 280));
+		IEnumerable<double> closes = Market.Rise(17).Concat(Enumerable.Repeat(109.0, 280));
 		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(closes), "StopAfterNumberOfDays=1", "Trade1BREAKEVEN=0", "ADDAdvancedBarStop=false");
 
 		Assert.True(host.Run());

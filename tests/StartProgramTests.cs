@@ -10,7 +10,7 @@ public class StartProgramTests
 	static (int Code, string Output) Start(params string[] options)
 	{
 		string file = Path.GetTempFileName();
-		File.WriteAllLines(file, Market.Closes(Enumerable.Repeat(100.0, 25).Concat(Market.Steps(100.5, 0.5, 40)))
+		File.WriteAllLines(file, Market.Closes(Market.Rise(40))
 			.Select(tick => tick.Time.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "," + tick.Price.ToString(CultureInfo.InvariantCulture) + "," + tick.Volume));
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();

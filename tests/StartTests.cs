@@ -12,7 +12,7 @@ public class StartTests
 {
 	static StrategyHost Started(Strategy strategy)
 	{
-		StrategyHost host = new StrategyHost(strategy, new Instrument(InstrumentType.Forex, 0.0001), new BarsPeriod(BarsPeriodType.Minute, 1), new List<Tick>(), false);
+		StrategyHost host = Market.Host(strategy, new List<Tick>(), false);
 		Assert.True(host.Start());
 		return host;
 	}
@@ -58,7 +58,7 @@ public class StartTests
 	public void SettingsOutsideTheGridAreRefused(string name, string setting, string value, string refusal)
 	{
 		Strategy strategy = (Strategy) Activator.CreateInstance(typeof(LetsRun16c).Assembly.GetType("NinjaTrader.NinjaScript.Strategies." + name));
-		StrategyHost host = new StrategyHost(strategy, new Instrument(InstrumentType.Forex, 0.0001), new BarsPeriod(BarsPeriodType.Minute, 1), new List<Tick>(), false);
+		StrategyHost host = Market.Host(strategy, new List<Tick>(), false);
 
 		Assert.Contains(refusal, Assert.Throws<ArgumentException>(() => host.Set(setting, value)).Message);
 		host.Set("Trade1BREAKEVEN", "0");
@@ -75,7 +75,7 @@ public class StartTests
 	{
 		Strategy strategy = (Strategy) Activator.CreateInstance(type);
 		List<Tick> ticks = Market.Closes(Market.Steps(100, 0.25, 30));
-		StrategyHost host = new StrategyHost(strategy, new Instrument(instrumentType, 0.25), new BarsPeriod(BarsPeriodType.Minute, 1), ticks, true);
+		StrategyHost host = Market.Host(strategy, ticks, true, instrumentType, 0.25);
 
 		Assert.Equal(runs, host.Run());
 		Assert.Equal(State.Terminated, strategy.State);

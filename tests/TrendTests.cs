@@ -6,7 +6,7 @@ using Xunit;
 // from 100 to 105 after the warm-up and then falls back.
 public class TrendTests
 {
-	static readonly double[] RiseThenFall = Enumerable.Repeat(100.0, 25).Concat(Market.Steps(100.5, 0.5, 10)).Concat(Market.Steps(104.5, -0.5, 9)).ToArray();
+	static readonly double[] RiseThenFall = Market.Rise(10).Concat(Market.Steps(104.5, -0.5, 9)).ToArray();
 
 	[Fact]
 	public void SwingPointsFollowTheClosesAndResetOnInvalidation()
