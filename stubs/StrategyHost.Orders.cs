@@ -56,8 +56,8 @@ namespace NinjaTrader.NinjaScript
 			if (held >= strategy.EntriesPerDirection)
 				return null;
 
-			List<Entry> opposite = entries.Where(entry => entry.IsLong != isLong).ToList();
-			if (opposite.Count > 0 && !opposite.Any(entry => entry.Exits.Any(order => order.Name == "Close position" && order.OrderState == OrderState.Working)))
+			List<Entry> opposite = entries.Where(entry => entry.IsLong != isLong && !Closing(entry)).ToList();
+			if (opposite.Count > 0)
 			{
 				Order close = Place("Close position", action, OrderType.Market, opposite.Sum(entry => entry.Quantity), 0, false);
 				opposite.ForEach(entry => entry.Exits.Add(close));
@@ -69,11 +69,17 @@ namespace NinjaTrader.NinjaScript
 		internal Order Exit(bool isLong, string signal)
 		{
 			Entry entry = entries.FirstOrDefault(held => held.IsLong == isLong && held.Signal == signal);
-			if (entry == null || entry.Exits.Any(order => order.OrderType == OrderType.Market && order.OrderState == OrderState.Working))
+			if (entry == null || Closing(entry))
 				return null;
 			Order exit = Place(isLong ? "Sell" : "Buy to cover", isLong ? OrderAction.Sell : OrderAction.Buy, OrderType.Market, entry.Quantity, 0, false);
 			entry.Exits.Add(exit);
 			return exit;
+		}
+
+		// Whether a market order that closes the entry is already working.
+		static bool Closing(Entry entry)
+		{
+			return entry.Exits.Any(order => order.OrderType == OrderType.Market && order.OrderState == OrderState.Working);
 		}
 
 		internal void Cancel(Order order)
