@@ -251,6 +251,7 @@ namespace NinjaTrader.NinjaScript.Strategies
                           	// The recorded entry price is the basis for the bar-trail and
                           	// break-even rules further down.
                           	Long1EntryLocationForSettingStop = Close[0];
+                          	EntryLocationForSettingStopBar = CurrentBar;
 						    }
 					    }
 					  }
@@ -264,9 +265,9 @@ namespace NinjaTrader.NinjaScript.Strategies
 			
 		
 	    // Reverse mode. The long conditions are the same, but a short limit is placed at the
-	    // current ask under the "Short1" name. The bookkeeping still uses the long-side entry
-	    // location and rectangle, so the break-even and bar-trail rules, which key on position
-	    // direction, read the long-side value here.
+	    // current ask under the "Short1" name. The rectangle is still the long-side one, while the
+	    // short-side entry location is recorded, since the break-even and bar-trail rules key on
+	    // position direction.
 	    if (BarSequenceLong == 3 && TradeOPPOSITEOfWhatsPrescribed == true && Button12SuspendTrading == false)  
 		    {
 			 if((InThreeBarUptrend == true && LongsOnlyWHENINThreeBarDOWNTrend == false) || 
@@ -298,7 +299,8 @@ namespace NinjaTrader.NinjaScript.Strategies
 						    // fill on this bar.
 						    EnterShortLimit(Convert.ToInt32(DefaultQuantity), GetCurrentAsk(0), "Short1");
                           	Draw.Rectangle(this, CurrentBar.ToString()+"Longrectangle", 1, Close[0], 0, Close[0] + Trade1Target * TickSize,Brushes.Green);
-						  	Long1EntryLocationForSettingStop = Close[0];
+						  	Short1EntryLocationForSettingStop = Close[0];
+						  	EntryLocationForSettingStopBar = CurrentBar;
 						   }
 					    }
 					  }
@@ -346,6 +348,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 		              	     EnterShort(Convert.ToInt32(DefaultQuantity), "Short1"); 
 							 Draw.Rectangle(this, CurrentBar.ToString()+"Shortrectangle", 1, Close[0], 0, Close[0] - Trade1Target * TickSize,Brushes.Red);
                           	 Short1EntryLocationForSettingStop = Close[0];
+                          	 EntryLocationForSettingStopBar = CurrentBar;
 						  }
 					     }
 					    }
@@ -358,8 +361,8 @@ namespace NinjaTrader.NinjaScript.Strategies
 		  
 		  
 		  
-		    // Reverse mode for shorts. A buy limit goes at the current bid under "Long1", while
-		    // the short-side entry location is still recorded.
+		    // Reverse mode for shorts. A buy limit goes at the current bid under "Long1", and the
+		    // long-side entry location is recorded for it.
 		    if (BarSequenceShort == 3 && TradeOPPOSITEOfWhatsPrescribed == true && Button12SuspendTrading == false)  
 		       {
 			     if((InThreeBarUptrend == false && ShortsOnlyWHENINThreeBarUPTrend == false) || 
@@ -387,7 +390,8 @@ namespace NinjaTrader.NinjaScript.Strategies
 		                    {
 		              	     EnterLongLimit(Convert.ToInt32(DefaultQuantity), GetCurrentBid(0), "Long1");
 							 Draw.Rectangle(this, CurrentBar.ToString()+"Shortrectangle", 1, Close[0], 0, Close[0] - Trade1Target * TickSize,Brushes.Red);
-                          	 Short1EntryLocationForSettingStop = Close[0];
+                          	 Long1EntryLocationForSettingStop = Close[0];
+                          	 EntryLocationForSettingStopBar = CurrentBar;
 						  }
 					     }
 					    }
@@ -466,8 +470,8 @@ namespace NinjaTrader.NinjaScript.Strategies
 		   
 		 // Series 4 supplies the current-day low. Longs are suspended while the previous close is
 		 // within NoLongUnlessAboveNumberOverCurrDayLow ticks of it. A value of 0 disables this
-		 // filter.
-		 if (NoLongUnlessAboveNumberOverCurrDayLow > 0 && Close[1] <= Lows[4] [0] + NoLongUnlessAboveNumberOverCurrDayLow * TickSize)			 
+		 // filter, and it waits for the first bar of series 4.
+		 if (NoLongUnlessAboveNumberOverCurrDayLow > 0 && CurrentBars[4] >= 0 && Close[1] <= Lows[4] [0] + NoLongUnlessAboveNumberOverCurrDayLow * TickSize)			 
 		    {
 			 NoLongUnlessAboveNumberOverCurrDayLowSuspend = true;
 			 Draw.Diamond(this, CurrentBar.ToString()+"TrihgerFilter", true, 1, High[1] + (10 * TickSize),Brushes.Red);
@@ -476,16 +480,16 @@ namespace NinjaTrader.NinjaScript.Strategies
 			
 		    // Longs are released only once both the last two closes are above the threshold and
 		    // the long span is at most −LowHighTriggerDistance ticks.
-		    if (NoLongUnlessAboveNumberOverCurrDayLow > 0 && Close[1] > Lows[4] [0] + NoLongUnlessAboveNumberOverCurrDayLow * TickSize 
+		    if (NoLongUnlessAboveNumberOverCurrDayLow > 0 && CurrentBars[4] >= 0 && Close[1] > Lows[4] [0] + NoLongUnlessAboveNumberOverCurrDayLow * TickSize 
 			  && Close[0] > Lows[4] [0] + NoLongUnlessAboveNumberOverCurrDayLow * TickSize && (HighPointLong - LowPointLong) / TickSize <= -1 * LowHighTriggerDistance)			 
 		    {
 			 NoLongUnlessAboveNumberOverCurrDayLowSuspend = false;
 			 }
 			 
 			 
-		    // Series 4 index 1 supplies the previous-day high. Longs are suspended once the close
-		    // reaches or passes it.
-		    if (NoLongUnlessBelowNumberUnderPrevDayHigh == true && Close[0] >= Highs[4] [1])			 
+		    // Series 4 index 1 supplies the previous-day high, so this waits for the second bar of
+		    // series 4. Longs are suspended once the close reaches or passes it.
+		    if (NoLongUnlessBelowNumberUnderPrevDayHigh == true && CurrentBars[4] >= 1 && Close[0] >= Highs[4] [1])			 
 		    {
 			 NoLongUnlessBelowNumberUnderPrevDayHighSuspend = true;
 			 Draw.Diamond(this, CurrentBar.ToString()+"TrihgerFilter", true, 1, High[1] + (10 * TickSize),Brushes.Orange);
@@ -494,7 +498,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 			
 		    // Released when the close is back under the previous-day high and the same span
 		    // condition as above holds.
-		    if (NoLongUnlessBelowNumberUnderPrevDayHigh == true && Close[0] < Highs[4] [1] 
+		    if (NoLongUnlessBelowNumberUnderPrevDayHigh == true && CurrentBars[4] >= 1 && Close[0] < Highs[4] [1] 
 			 && (HighPointLong - LowPointLong) / TickSize <= -1 * LowHighTriggerDistance)			 
 		    {
 			 NoLongUnlessBelowNumberUnderPrevDayHighSuspend = false;
@@ -1701,14 +1705,17 @@ namespace NinjaTrader.NinjaScript.Strategies
 		 
 		    
 		    // When flat, the trail state is reset once using the 0 / 1000000 sentinels. The toggle
-		    // then re-arms the reset for the next time the position goes flat.
+		    // then re-arms the reset for the next time the position goes flat. An entry placed
+		    // earlier in this call keeps the entry location that it has just recorded.
 		    if (EnsureTrailingResetWhenFlat == 0 && Position.MarketPosition == MarketPosition.Flat)
 		    {
 			  EnsureTrailingResetWhenFlat = 1;
 		      BarTrailTrade1StopCount= 0;
 		      BarTrailTrade2StopCount = 0;
+		      if (EntryLocationForSettingStopBar != CurrentBar)
 		      Short1EntryLocationForSettingStop = 1000000;
 		      SHORT1BarTrailStopLocation = 1000000;
+		      if (EntryLocationForSettingStopBar != CurrentBar)
 		      Long1EntryLocationForSettingStop = 0;
 		      LONG1BarTrailStopLocation = 0;
 			  RemoveDrawObject("barstop pend");

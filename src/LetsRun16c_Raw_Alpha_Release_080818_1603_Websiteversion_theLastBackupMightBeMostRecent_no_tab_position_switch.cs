@@ -75,6 +75,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 		private double Short1EntryLocationForSettingStop;
 		private double SHORT1BarTrailStopLocation;
 		private int EnsureTrailingResetWhenFlat;
+		private int EntryLocationForSettingStopBar;
 		private double Long2EntryLocationForSettingStop;
 		private int BarTrailTrade2StopCount;
 		private double LONG2BarTrailStopLocation;

@@ -68,6 +68,20 @@ public class OrderTests
 		Assert.Equal("Short1 Sell 108.5 at 09:43", Executions(host));
 	}
 
+	// Trading opposite, the break-even measures from the entry that went in: the short sold
+	// where a long would go, and the long bought where a short would go.
+	[Theory]
+	[InlineData(1, "Short1 Sell 108.5 at 09:43; Buy to cover Buy 108.5 at 10:07")]
+	[InlineData(-1, "Long1 Buy 91.5 at 09:43; Sell Sell 91.5 at 10:07")]
+	public void TradingOppositeBreaksEvenAtItsOwnEntry(int direction, string executions)
+	{
+		IEnumerable<double> closes = Market.Rise(20).Concat(Market.Steps(108, -0.5, 10)).Concat(Market.Steps(103.5, 0.5, 12)).Select(close => 100 + direction * (close - 100));
+		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(closes), "TradeOPPOSITEOfWhatsPrescribed=true", "InThreeBarUptrendToStart=" + (direction > 0), "Trade1Target=40", "ADDAdvancedBarStop=false");
+
+		Assert.True(host.Run());
+		Assert.Equal(executions, Executions(host));
+	}
+
 	// Within one bar that reaches both, the stop is taken before the target.
 	[Fact]
 	public void AStopLossAndATargetOnOneBar()
@@ -89,6 +103,18 @@ public class OrderTests
 		Assert.True(host.Run());
 		Assert.Equal("Long1 Buy 108.5 at 09:43; Sell Sell 108.5 at 09:57", Executions(host));
 		Assert.Equal("Break Even Stop TRIGGERED!", Market.Text(strategy, "55breake trigger"));
+	}
+
+	// With no wait after an exit, the next long goes in on the bar of the target, and its
+	// break-even measures from that entry.
+	[Fact]
+	public void AnEntryOnTheBarOfAnExitKeepsItsBreakEven()
+	{
+		IEnumerable<double> closes = Market.Rise(26).Concat(new[] { 114, 115, 116.5, 115, 114, 113, 113 });
+		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(closes), "MinBarsSinceExitExecution=0", "ADDAdvancedBarStop=false");
+
+		Assert.True(host.Run());
+		Assert.Equal("Long1 Buy 108.5 at 09:43; Profit target Sell 112.5 at 09:51; Long1 Buy 113 at 09:52; Sell Sell 113 at 09:58", Executions(host));
 	}
 
 	[Fact]
@@ -132,5 +158,18 @@ public class OrderTests
 
 		Assert.True(host.Run());
 		Assert.Equal("Long1 Buy 108.5 at 09:43; Sell Sell 109 at " + Market.Bar(42 + 276 + 1).ToString("HH:mm"), Executions(host));
+	}
+
+	// The daily filters wait for the daily bars that they read, so on the first day a long
+	// goes in as it would without them.
+	[Theory]
+	[InlineData("NoLongUnlessAboveNumberOverCurrDayLow=4")]
+	[InlineData("NoLongUnlessBelowNumberUnderPrevDayHigh=true")]
+	public void TheDailyFiltersWaitForTheDailySeries(string setting)
+	{
+		StrategyHost host = Resumed(out LetsRun16c strategy, Market.Closes(Market.Rise(20)), setting);
+
+		Assert.True(host.Run());
+		Assert.Equal("Long1 Buy 108.5 at 09:43", Executions(host));
 	}
 }

@@ -85,17 +85,4 @@ public class StartTests
 		if (!runs)
 			Assert.Contains("licence server refused", host.Refusal);
 	}
-
-	// Reading yesterday's high on the first day reaches past the daily series' first bar: the
-	// host reports the error with its bar and ends the strategy.
-	[Fact]
-	public void AnErrorOutOfOnBarUpdateEndsTheRun()
-	{
-		StrategyHost host = Market.LetsRun(out LetsRun16c strategy, Market.Closes(Market.Steps(100, 0.25, 40)), "NoLongUnlessBelowNumberUnderPrevDayHigh=true");
-
-		Assert.False(host.Run());
-		Assert.StartsWith("Strategy 'LetsRun16c': Error on calling 'OnBarUpdate' method on bar 25:", host.Error);
-		Assert.Equal(State.Terminated, strategy.State);
-		Assert.Equal(25, strategy.CurrentBars[0]);
-	}
 }
