@@ -181,7 +181,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 		Grid 			chartTraderButtonsGrid;
 		Grid 			lowerButtonsGrid;
 		Grid 			upperButtonsGrid;
-		Button[] 		buttonsArray;
+		Button[] 		buttonsArray = new Button[4];
 		bool 			panelActive;
 		TabItem 		tabItem;
 
@@ -577,18 +577,20 @@ namespace NinjaTrader.NinjaScript.Strategies
 	
 			buttonsArray					= new Button[4];
 	
-			// All four buttons are rebuilt on each pass, so only the objects made on the last pass
-			// (i = 3) survive. The i % 3 test greys only the buttons at i = 1 and i = 2 that exist
-			// at that moment, which leaves ForceDivertOn and ForceDivertedStop with the default
-			// style.
+			// The first pass builds all four buttons. The i % 3 test greys the buttons at i = 1 and
+			// i = 2, ForceDivertOff and ResetDivert, which leaves ForceDivertOn and
+			// ForceDivertedStop with the default style.
 			for (int i = 0; i < 4; i++) 
 			{
+				if (i == 0)
+				{
 				// string.Format gets no placeholder, so the extra 1 + 3 argument is ignored and
 				// each label shows exactly as written.
 				buttonsArray[0] 			= new Button { Content = string.Format("ForceDivertOn", 1 + 3), Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
 				buttonsArray[1] 			= new Button { Content = string.Format("ForceDivertOff", 1 + 3), Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
 				buttonsArray[2] 			= new Button { Content = string.Format("ResetDivert", 1 + 3), Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
 				buttonsArray[3] 			= new Button { Content = string.Format("ForceDivertedStop", 1 + 3), Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
+				}
 		
 				if (i % 3 != 0) 
 				{
@@ -632,7 +634,8 @@ namespace NinjaTrader.NinjaScript.Strategies
 			}
 
 			// Every check tests element 0 only, so elements 1 to 3 are assumed to exist whenever
-			// element 0 does; all four are created together in CreateWPFControls.
+			// element 0 does; all four are created together in CreateWPFControls. If that returned
+			// early, the array still holds no buttons, as the field starts.
 			if (buttonsArray[0] != null)
 			{
 				buttonsArray[0].Click -= Button1Click;

@@ -178,7 +178,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 		private Grid						chartTraderButtonsGrid;
 		private Grid						lowerButtonsGrid;
 		private Grid						upperButtonsGrid;
-		private Button[]					buttonsArray;
+		private Button[]					buttonsArray = new Button[4];
 		private bool						panelActive;
 		private TabItem tabItem;
 		
@@ -574,11 +574,12 @@ namespace NinjaTrader.NinjaScript.Strategies
 			var wpfResource = Application.Current.FindResource("BasicEntryButton") as Style;
 
 			buttonsArray = new Button[4];
-			// Each pass rebuilds all four buttons, so only the last pass's buttons survive. Only
-			// index i is recoloured on each pass, and i % 3 != 0 holds for 1 and 2, so Resume and
-			// Reset Low High end up gray.
+			// The first pass builds all four buttons. Only index i is recoloured on each pass, and
+			// i % 3 != 0 holds for 1 and 2, so Resume and Reset Low High end up gray.
 			for (int i = 0; i < 4; i++)
 			{
+				if (i == 0)
+				{
 				buttonsArray[0] = new Button {
 					Content = string.Format("Suspend", 4),
 					Height = 30,
@@ -610,6 +611,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 					Padding = new Thickness(0, 0, 0, 0),
 					Style = wpfResource
 				};
+				}
 				
 				// Indexes 0 and 3 keep the BasicEntryButton style colours.
 				if (i % 3 != 0)
@@ -650,8 +652,8 @@ namespace NinjaTrader.NinjaScript.Strategies
 			if (chartWindow != null)
 				chartWindow.MainTabControl.SelectionChanged -= TabChangedHandler;
 			// Every check tests buttonsArray[0], so the handlers for buttons 1 to 3 are removed
-			// only when button 0 exists. If CreateWPFControls returned early, buttonsArray is
-			// still null and indexing it throws.
+			// only when button 0 exists. If CreateWPFControls returned early, buttonsArray still
+			// holds no buttons, as the field starts.
 			if (buttonsArray[0] != null)
 				buttonsArray[0].Click -= Button1Click;
 			if (buttonsArray[0] != null)
