@@ -57,10 +57,10 @@ namespace NinjaTrader.NinjaScript.Strategies
 			  // mirrors it.
 			  if (Button3TwoStepCommence == 1) 
 	        {
-			   Button3ResetHighPointLong = @Close[0];
+			   Button3ResetHighPointLong = Close[0];
                Button3ResetLowPointLong = MIN(Lows[0], 10)[0];
 			   Button3ResetHighPointShort = MAX(Highs[0], 10)[0];
-               Button3ResetLowPointShort = @Close[0];
+               Button3ResetLowPointShort = Close[0];
 			  
 			   Button3TwoStepCommence = 2; 
 			   }
@@ -94,7 +94,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 		  if (BarSequenceLong == 0)
             {
 			 		
-                 HighStartPointLong = @Close[1];
+                 HighStartPointLong = Close[1];
                  CloseStartPointLong = MIN(Lows[0], 10)[0];
                  BarSequenceLong = 1;
 			   
@@ -104,7 +104,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 		   if (BarSequenceShort == 0)
             {
 			 		
-                 LowStartPointShort = @Close[1];
+                 LowStartPointShort = Close[1];
                  CloseStartPointShort = MAX(Highs[0], 10)[0];
                  BarSequenceShort = 1;
 			   
@@ -243,7 +243,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 						// for the entry to go out.
 						if (NoLongUnlessAboveNumberOverCurrDayLowSuspend == false && NoLongUnlessBelowNumberUnderPrevDayHighSuspend == false)
 						  {
-						    EnterLong(Convert.ToInt32(DefaultQuantity), "Long1"); 
+						    EnterLong(DefaultQuantity, "Long1"); 
 						    // The rectangle tag includes CurrentBar, so each entry keeps its own
 						    // box. It spans from the close up Trade1Target ticks. Example: close
 						    // 100.00, target 8, tick 0.25 gives a box up to 102.00.
@@ -297,7 +297,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 						  {
 						    // A sell limit at the ask rests at or above the market, so it may not
 						    // fill on this bar.
-						    EnterShortLimit(Convert.ToInt32(DefaultQuantity), GetCurrentAsk(0), "Short1");
+						    EnterShortLimit(DefaultQuantity, GetCurrentAsk(0), "Short1");
                           	Draw.Rectangle(this, CurrentBar.ToString()+"Longrectangle", 1, Close[0], 0, Close[0] + Trade1Target * TickSize,Brushes.Green);
 						  	Short1EntryLocationForSettingStop = Close[0];
 						  	EntryLocationForSettingStopBar = CurrentBar;
@@ -345,7 +345,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 		                  {
 					       if (BarsSinceExitExecution (0, "Sell", 0) >= MinBarsSinceExitExecution || BarsSinceExitExecution (0, "Sell", 0) == -1) 
 		                    {
-		              	     EnterShort(Convert.ToInt32(DefaultQuantity), "Short1"); 
+		              	     EnterShort(DefaultQuantity, "Short1"); 
 							 Draw.Rectangle(this, CurrentBar.ToString()+"Shortrectangle", 1, Close[0], 0, Close[0] - Trade1Target * TickSize,Brushes.Red);
                           	 Short1EntryLocationForSettingStop = Close[0];
                           	 EntryLocationForSettingStopBar = CurrentBar;
@@ -388,7 +388,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 		                  {
 					       if (BarsSinceExitExecution (0, "Sell", 0) >= MinBarsSinceExitExecution || BarsSinceExitExecution (0, "Sell", 0) == -1) 
 		                    {
-		              	     EnterLongLimit(Convert.ToInt32(DefaultQuantity), GetCurrentBid(0), "Long1");
+		              	     EnterLongLimit(DefaultQuantity, GetCurrentBid(0), "Long1");
 							 Draw.Rectangle(this, CurrentBar.ToString()+"Shortrectangle", 1, Close[0], 0, Close[0] - Trade1Target * TickSize,Brushes.Red);
                           	 Long1EntryLocationForSettingStop = Close[0];
                           	 EntryLocationForSettingStopBar = CurrentBar;

@@ -452,7 +452,7 @@ namespace NinjaTrader.NinjaScript.Strategies
           	// buttons are only built on a chart. The call is queued on the UI dispatcher and
           	// returns without waiting.
           	if(ChartControl != null)
-				ChartControl.Dispatcher.InvokeAsync((Action)(() => CreateWPFControls() ));
+				ChartControl.Dispatcher.InvokeAsync(() => CreateWPFControls());
 		  }
           
           else if (State == State.Realtime)
@@ -464,7 +464,7 @@ namespace NinjaTrader.NinjaScript.Strategies
           	// The same dispatcher is used for teardown, so handlers are detached on the thread
           	// that attached them.
           	if(ChartControl != null)
-				ChartControl.Dispatcher.InvokeAsync((Action)(() => DisposeWPFControls()));
+				ChartControl.Dispatcher.InvokeAsync(() => DisposeWPFControls());
 			
           	
           }
