@@ -584,12 +584,10 @@ namespace NinjaTrader.NinjaScript.Strategies
 			{
 				if (i == 0)
 				{
-				// string.Format gets no placeholder, so the extra 1 + 3 argument is ignored and
-				// each label shows exactly as written.
-				buttonsArray[0] 			= new Button { Content = string.Format("ForceDivertOn", 1 + 3), Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
-				buttonsArray[1] 			= new Button { Content = string.Format("ForceDivertOff", 1 + 3), Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
-				buttonsArray[2] 			= new Button { Content = string.Format("ResetDivert", 1 + 3), Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
-				buttonsArray[3] 			= new Button { Content = string.Format("ForceDivertedStop", 1 + 3), Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
+				buttonsArray[0] 			= new Button { Content = "ForceDivertOn", Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
+				buttonsArray[1] 			= new Button { Content = "ForceDivertOff", Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
+				buttonsArray[2] 			= new Button { Content = "ResetDivert", Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
+				buttonsArray[3] 			= new Button { Content = "ForceDivertedStop", Height = 30, Margin = new Thickness(0, 0, 0, 0), Padding = new Thickness(0, 0, 0, 0), Style = buttonStyle};
 				}
 		
 				if (i % 3 != 0) 

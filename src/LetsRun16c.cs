@@ -581,7 +581,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 				if (i == 0)
 				{
 				buttonsArray[0] = new Button {
-					Content = string.Format("Suspend", 4),
+					Content = "Suspend",
 					Height = 30,
 					Margin = new Thickness(0, 0, 0, 0),
 					Padding = new Thickness(0, 0, 0, 0),
@@ -589,7 +589,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 				};
 
                 buttonsArray[1] = new Button {
-					Content = string.Format("Resume", 4),
+					Content = "Resume",
 					Height = 30,
 					Margin = new Thickness(0, 0, 0, 0),
 					Padding = new Thickness(0, 0, 0, 0),
@@ -597,7 +597,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 				};
 				
 				buttonsArray[2] = new Button {
-					Content = string.Format("Reset Low High", 4),
+					Content = "Reset Low High",
 					Height = 30,
 					Margin = new Thickness(0, 0, 0, 0),
 					Padding = new Thickness(0, 0, 0, 0),
@@ -605,7 +605,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 				};
 				
                 buttonsArray[3] = new Button {
-					Content = string.Format("Reset To Zero", 4),
+					Content = "Reset To Zero",
 					Height = 30,
 					Margin = new Thickness(0, 0, 0, 0),
 					Padding = new Thickness(0, 0, 0, 0),
