@@ -531,9 +531,9 @@ namespace NinjaTrader.NinjaScript.Strategies
 		   }
 
 
-		// Step B: scanning back 2..23 bars, every bar whose low is under A's low overwrites B.
-		// Because these blocks run in ascending order and all test step 2, the farthest qualifying
-		// bar wins. The CurrentBars guard keeps each index valid.
+		// Step B: scanning back 2..23 bars, the first bar whose low is under A's low becomes B.
+		// These blocks run in ascending order and each moves the step on to 3, so the nearest
+		// qualifying bar wins. The CurrentBars guard keeps each index valid.
 		if (InThreeBarUptrend == true && STEPSThreeBarUPTREND == 2 && Lows[1][2] < UpbarAlow  && CurrentBars[1] >1)
 		  {
 		    UpbarBlow = Lows[1][2];
@@ -971,7 +971,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 		   }
 
 
-		// Down step B: the farthest bar within 2..23 back with a high above A's high wins.
+		// Down step B: the nearest bar within 2..23 back with a high above A's high wins.
 		if (InThreeBarUptrend == false && STEPSThreeBarDOWNTREND == 2 && Highs[1][2] > DownbarAhigh  && CurrentBars[1] >1)
 		  {
 		    DownbarBlow = Lows[1][2];

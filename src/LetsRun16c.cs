@@ -513,8 +513,9 @@ namespace NinjaTrader.NinjaScript.Strategies
 			Draw.TextFixed(this, "infobox2", "                                    Reset To Zero", TextPosition.Center,
 					Brushes.CadetBlue, new NinjaTrader.Gui.Tools.SimpleFont("Arial", 25), Brushes.Transparent, Brushes.Transparent, 100);
 				
-			// Reset values come from fields set to 0 and 1000000 in SetDefaults; nothing shown
-			// changes them, so long points go to 0 and short points go to 1000000.
+			// Reset values come from the fields that Reset Low High last set. Before any such
+			// reset they hold their SetDefaults values, so long points go to 0 and short points
+			// go to 1000000.
 			HighPointLong = Button3ResetHighPointLong;
 			// LowPointLong takes the reset high value, not a low, so after this click both long
 			// points are equal and the long range shown below reads 0 ticks.
