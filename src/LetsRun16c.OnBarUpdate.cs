@@ -95,7 +95,7 @@ namespace NinjaTrader.NinjaScript.Strategies
             {
 			 		
                  HighStartPointLong = Close[1];
-                 CloseStartPointLong = MIN(Lows[0], 10)[0];
+                 LowStartPointLong = MIN(Lows[0], 10)[0];
                  BarSequenceLong = 1;
 			   
 			}  
@@ -105,7 +105,7 @@ namespace NinjaTrader.NinjaScript.Strategies
             {
 			 		
                  LowStartPointShort = Close[1];
-                 CloseStartPointShort = MAX(Highs[0], 10)[0];
+                 HighStartPointShort = MAX(Highs[0], 10)[0];
                  BarSequenceShort = 1;
 			   
 			}   
@@ -114,13 +114,13 @@ namespace NinjaTrader.NinjaScript.Strategies
 		   if (BarSequenceLong ==1)
             {
                  HighPointLong = HighStartPointLong;
-                 LowPointLong = CloseStartPointLong;
+                 LowPointLong = LowStartPointLong;
                  BarSequenceLong = 3;
 			  }
 		  if (BarSequenceShort ==1)
             {
                  LowPointShort = LowStartPointShort;
-                 HighPointShort = CloseStartPointShort;
+                 HighPointShort = HighStartPointShort;
                  BarSequenceShort = 3;
 			  }	
 		   

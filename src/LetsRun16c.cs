@@ -27,12 +27,12 @@ namespace NinjaTrader.NinjaScript.Strategies
     {	
 		private int BarSequenceLong;
 		private double HighStartPointLong;
-		private double CloseStartPointLong;
+		private double LowStartPointLong;
 		private double HighPointLong;
 		private double LowPointLong;
 		private int BarSequenceShort;
 		private double LowStartPointShort;
-		private double CloseStartPointShort;
+		private double HighStartPointShort;
 		private double HighPointShort;
 		private double LowPointShort;
 		private double UpbarAhigh;
@@ -354,13 +354,13 @@ namespace NinjaTrader.NinjaScript.Strategies
 					// A start value of 1000000 works as "no price yet", so the first real price
 					// seen will be lower. In the same way 0 works as the floor for high-side
 					// values. This only holds while prices stay under 1000000.
-					CloseStartPointLong = 1000000;
+					LowStartPointLong = 1000000;
 					HighPointLong = 0;
 					LowPointLong = 0;
 	
 					BarSequenceShort = 0;
 					LowStartPointShort = 1000000;
-					CloseStartPointShort = 0;
+					HighStartPointShort = 0;
 					HighPointShort = 1000000;
 					LowPointShort = 1000000;
 	
